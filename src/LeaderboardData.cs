@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "", menuName = "Data/LeaderboardData")]
+public class LeaderboardData : ScriptableObject
+{
+    public string name = string.Empty;
+    public string appstoreID = string.Empty;
+    public string playstoreID = string.Empty;
+
+    public string ID
+    {
+        get
+        {
+            return playstoreID;
+        }
+    }
+}
