@@ -100,7 +100,7 @@ public class BlockHolder:MonoBehaviour {
       }
 
       // Test For stoneBlock change
-      if (UnityEngine.Random.value < (GameController.Instance.currentMode == GameMode.Arcade?GameController.Instance.balanceData.stoneBlockOdds:GameController.Instance.balanceData.stoneBlockChallengeOdds)) {
+      if (UnityEngine.Random.value < (GameController.Instance.currentMode == GameMode.Normal?GameController.Instance.balanceData.stoneBlockOdds:GameController.Instance.balanceData.stoneBlockChallengeOdds)) {
          while (true) {
             var nullBlock = UnityEngine.Random.Range(0, 7);
             if (blocks[nullBlock] == "SquareBlock") {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using System;
 
@@ -23,7 +24,7 @@ public class DelayedCaller : MonoBehaviour
 	public bool isLoop;
 	public bool dontKill;
 	
-	public static DelayedCaller DelayedCall(object refer, float time, Action callBack, bool isLoop = false, bool dontKill = false)
+	public static DelayedCaller DelayedCall(object refer, float time, Action callBack, bool isLoop = false, bool dontKill = false, bool useUnscaledTime = false)
 	{
 		if(root == null) {
 			root = new GameObject("_DelayedCaller");
@@ -43,18 +44,22 @@ public class DelayedCaller : MonoBehaviour
 		caller.dontKill = dontKill;
         // Fires after the delay and then every period. One-shots cancel themselves on the first
         // fire.
-        caller.InvokeRepeating("OnTime", time, time);
+        if(useUnscaledTime) {
+            caller.StartCoroutine(caller.UnscaledTimer());
+        } else {
+            caller.InvokeRepeating("OnTime", time, time);
+        }
 		caller.startedTime = Time.fixedTime;
         
         callers.Add(caller, callBack);
         return caller;
 	}
 	
-	public static DelayedCaller DelayedCall(float time, Action callBack, bool isLoop = false, bool dontKill = false)
+	public static DelayedCaller DelayedCall(float time, Action callBack, bool isLoop = false, bool dontKill = false, bool useUnscaledTime = false)
 	{
 		// root is read before the inner call creates it. So the very first call stores a null
 		// refer, and later ones store the root object.
-		return DelayedCall(root, time, callBack, isLoop, dontKill);
+		return DelayedCall(root, time, callBack, isLoop, dontKill, useUnscaledTime);
 	}
     
     public static void KillOf(object refer)
@@ -125,9 +130,19 @@ public class DelayedCaller : MonoBehaviour
         // Makes repeat calls harmless.
         if(callers.ContainsKey(this)) {
             CancelInvoke("OnTime");
+            StopAllCoroutines();
             callers.Remove(this);
             Destroy(this);
         }
+    }
+    
+    // Waits in real seconds, so Time.timeScale does not slow it.
+    IEnumerator UnscaledTimer()
+    {
+        do {
+            yield return new WaitForSecondsRealtime(time);
+            OnTime();
+        } while(isLoop);
     }
     
     void OnTime()

@@ -105,7 +105,7 @@ public class DoShowResult : MonoBehaviour {
                 DelayedCaller.DelayedCall (0.8f, () =>
                 {
                     GameController.Instance.ui.coinReceiverUI.Receive (GameController.Instance.challengeDataItem.bonusPrice);
-                }, useRealTime: true);
+                }, useUnscaledTime: true);
             }
             else
             {

@@ -256,7 +256,7 @@ public class GameController : GameControllerBase
 		{
 			// The 0.2 s wait after hiding stops the same release that closed the quick item menu
 			// from reopening it.
-			if (bar.currentState == Bar.State.Idle && Input.GetMouseButtonUp(0) && ui.quickItemUI.Visible == false && ui.quickItemUI.ElapsedTimeSinceHidden > 0.2f)
+			if (bar.currentState == Bar.BarState.Active && Input.GetMouseButtonUp(0) && ui.quickItemUI.Visible == false && ui.quickItemUI.ElapsedTimeSinceHidden > 0.2f)
 			{
 				// Shown with enough coins, or, without them, only when a rewarded video can be
 				// offered instead.

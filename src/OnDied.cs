@@ -20,7 +20,7 @@ public class OnDied : MonoBehaviour
         DelayedCaller.DelayedCall(0.5f,
             delegate ()
             {
-                if (GameController.Instance.currentMode == GameMode.NormalMode)
+                if (GameController.Instance.currentMode == GameMode.Normal)
                 {
                     if (GameController.Instance.Score > 30 && GameController.Instance.Score < GameController.Instance.Data.bestScore)
                     {

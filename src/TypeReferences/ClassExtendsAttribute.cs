@@ -5,7 +5,7 @@ namespace TypeReferences
 	/// <summary>
 	/// Only one per class.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
 	public sealed class ClassExtendsAttribute : ClassTypeConstraintAttribute
 	{
 		/// <summary>

@@ -65,6 +65,8 @@ namespace StandIn
             RaiseResetting();
         }
 
+        // Static fields go back to their defaults, collections to fresh empty ones, as a domain
+        // reload leaves them.
         static void ReloadStatics(Assembly assembly)
         {
             foreach (Type type in assembly.GetTypes())
@@ -73,24 +75,15 @@ namespace StandIn
                 {
                     continue;
                 }
-                FieldInfo[] fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                bool readOnly = false;
-                foreach (FieldInfo f in fields)
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsLiteral)
+                    if (f.IsLiteral || f.IsInitOnly)
                     {
                         continue;
                     }
-                    if (f.IsInitOnly)
-                    {
-                        readOnly = true;
-                        continue;
-                    }
-                    f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                }
-                if (!readOnly && type.TypeInitializer != null)
-                {
-                    type.TypeInitializer.Invoke(null, null);
+                    Type t = f.FieldType;
+                    bool collection = typeof(System.Collections.ICollection).IsAssignableFrom(t) && !t.IsArray && t.GetConstructor(Type.EmptyTypes) != null;
+                    f.SetValue(null, t.IsValueType || collection ? Activator.CreateInstance(t) : null);
                 }
             }
         }

@@ -296,3 +296,13 @@ namespace UnityEngine.SceneManagement
         }
     }
 }
+
+namespace UnityEngine
+{
+    public class MissingComponentException : Exception
+    {
+        public MissingComponentException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+public enum GameQuality
+{
+    Best,
+    Medium,
+    Low,
+    Lowest
+}

@@ -1,0 +1,10 @@
+public enum GameState
+{
+    Idle,
+    Home,
+    Ready,
+    Playing,
+    Continue,
+    Died,
+    Result
+}

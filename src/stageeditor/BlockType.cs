@@ -1,0 +1,11 @@
+namespace stageeditor
+{
+    public enum BlockType
+    {
+        None,
+        Square,
+        Octa,
+        Coin,
+        Upgrade
+    }
+}

@@ -1,0 +1,12 @@
+// Stands in for UnityEngine.CanvasGroup: the values the host's clicks honour.
+namespace UnityEngine
+{
+    public sealed class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; } = 1f;
+
+        public bool interactable { get; set; } = true;
+
+        public bool blocksRaycasts { get; set; } = true;
+    }
+}
