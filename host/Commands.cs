@@ -32,13 +32,14 @@ public static class Commands
             case "up":
                 string[] xy = arg.Split(' ');
                 float x = Number(xy[0]), y = Number(xy[1]);
+                int button = xy.Length > 2 ? int.Parse(xy[2]) : 0;
                 if (parts[0] == "down")
                 {
-                    Engine.MouseDown(x, y);
+                    Engine.MouseDown(x, y, button);
                 }
                 else if (parts[0] == "up")
                 {
-                    Engine.MouseUp(x, y);
+                    Engine.MouseUp(x, y, button);
                 }
                 else
                 {
@@ -87,16 +88,23 @@ public static class Commands
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
-    // The live object whose path ends with the given path, e.g. "homeUI/playButton".
+    // The live object whose path ends with the given path, e.g. "homeUI/playButton"; "PATH#N"
+    // takes the N-th (from 0) of objects that share the path, such as the tiles of a list.
     public static GameObject Find(string path)
     {
+        string[] parts = path.Split('#');
+        int index = parts.Length > 1 ? int.Parse(parts[1]) : int.MaxValue;
         GameObject found = null;
         foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             Transform t = (Transform)o;
-            if (("/" + PathOf(t)).EndsWith("/" + path) && (found == null || t.gameObject.activeInHierarchy))
+            if (("/" + PathOf(t)).EndsWith("/" + parts[0]) && (found == null || t.gameObject.activeInHierarchy))
             {
                 found = t.gameObject;
+                if (index-- == 0)
+                {
+                    break;
+                }
             }
         }
         return found;

@@ -267,7 +267,8 @@ public static class Scenes
         });
         Hook<Bar>(b =>
         {
-            b.transform.position = new Vector3(0f, -5.5f, 0f);
+            // Just under the floor blocks sink to (-3.7), high enough to catch items before Item drops them at -4.3.
+            b.transform.position = new Vector3(0f, -4.5f, 0f);
             b.gameObject.AddComponent<SpriteRenderer>();
             b.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
         });
@@ -304,6 +305,13 @@ public static class Scenes
             b.soundButton = UIButton(b, "soundButton", typeof(SoundButton));
             b.hapticButton = UIButton(b, "hapticButton", typeof(HapticButton));
         });
+        // The notice is an icon of its own above the button, not the button's image.
+        Hook<ShopButton>(s => s.noticeIcon = Child(s, "noticeIcon").AddComponent<Image>());
+        Hook<FreeGiftButton>(f =>
+        {
+            f.OnGift = Child(f, "OnGift").AddComponent<Image>();
+            f.OffGift = Child(f, "OffGift").AddComponent<Image>();
+        });
         Hook<UIButton>(b =>
         {
             if (b.GetComponent<Image>() == null)
@@ -331,13 +339,28 @@ public static class Scenes
         Hook<ShopCategoryHolder>(h => h.ShopCategoryPrefab = Prefab("ShopCategory", "Untagged", typeof(ShopCategory)));
         Hook<ShopCategory>(c => c.skinItemPrefab = Prefab("SkinItem", "Untagged", typeof(SkinItem)));
         Hook<ChallengeItemHolder>(h => h.challengeItemPrefab = Prefab("ChallengeItem", "Untagged", typeof(ChallengeItem)));
+        // Icons that are switched on and off are images of their own, not the button's.
+        Hook<ChallengeButton>(b =>
+        {
+            b.bar = Child(b, "bar").AddComponent<Image>();
+            b.black = Child(b, "black").AddComponent<Image>();
+            b.lockIcon = Child(b, "lockIcon").AddComponent<Image>();
+        });
+        Hook<ChallengeItem>(i =>
+        {
+            i.lockedIcon = Child(i, "lockedIcon").AddComponent<Image>();
+            i.clearedIcon = Child(i, "clearedIcon").AddComponent<Image>();
+            i.activeIcon = Child(i, "activeIcon").AddComponent<Image>();
+        });
         Hook<PauseUI>(p => Child(p, "tapText").AddComponent<CanvasGroup>().gameObject.AddComponent<CanvasGroupBlinker>());
         Hook<SkinPopupUI>(p => Child(p, "shine").AddComponent<TransformRotater>().axis = TransformAxis.Z);
         Hook<StageEditor>(e => e.stageBlockHolder = (StageBlockHolder)Add(new GameObject("StageBlockHolder"), typeof(StageBlockHolder)));
         Hook<StageBlockHolder>(h =>
         {
+            // The cursor (a child) and the items line up with the pointer's cells: 7 x 12.8 of the screen.
+            h.transform.position = new Vector3(-4.56f, 8.85f, 0f);
             h.holder = new GameObject("holder");
-            h.holder.transform.position = new Vector3(-4.56f, 8f, 0f);
+            h.holder.transform.position = h.transform.position;
             h.squarePrefab = EditorItem(BlockType.Square);
             h.octaPrefab = EditorItem(BlockType.Octa);
             h.coinPrefab = EditorItem(BlockType.Coin);
@@ -371,6 +394,8 @@ public static class Scenes
     {
         GameObject go = Prefab(type.ToString(), "Untagged", typeof(StageEditorItem));
         go.GetComponent<StageEditorItem>().blockType = type;
+        // The prefab shows the number a placed item starts with.
+        go.GetComponent<StageEditorItem>().text.text = type == BlockType.Coin ? string.Empty : type == BlockType.Upgrade ? "x5" : "5";
         return go;
     }
 

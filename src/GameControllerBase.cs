@@ -256,6 +256,7 @@ public class GameControllerBase : MonoBehaviour
         if (GUILayout.Button(Language.ToString()))
         {
             Language = GameTextUtils.GetNextLanguage();
+            dataManager.Data.hasLanguageChanged = true;
         }
 
         if (GUILayout.Button(qualityManager.CurrentQuality.ToString()))
@@ -298,6 +299,7 @@ public class GameControllerBase : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.L))
         {
             Language = GameTextUtils.GetNextLanguage();
+            dataManager.Data.hasLanguageChanged = true;
         }
 
         if (Input.GetMouseButtonDown(0))

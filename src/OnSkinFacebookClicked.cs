@@ -18,8 +18,10 @@ public class OnSkinFacebookClicked : MonoBehaviour {
             GameController.Instance.ui.skinPopupUI.OnRollFinished = skinData => { 
                GameController.Instance.ui.shopUI.UnlockFacebook(skinData);
 
-               // Slot 1 of tier 0 is kept for the Facebook skin and is overwritten, not appended.
-               GameController.Instance.Data.unlockedSkins[0].ids[1] = skinData.id;
+               // Slot 1 of tier 0 is kept for the Facebook skin and is overwritten, not appended; a
+               // shorter list (a new player's holds one id) gets the id appended.
+               var ids = GameController.Instance.Data.unlockedSkins[0].ids;
+               if (ids.Count > 1) ids[1] = skinData.id; else ids.Add(skinData.id);
                GameController.Instance.dataManager.SavePlayerData();
 
                // The flag is set only after the roll ends and after the save, so it is not part of

@@ -16,8 +16,10 @@ public class OnSkinInstagramClicked : MonoBehaviour {
             GameController.Instance.ui.skinPopupUI.OnRollFinished = skinData => { 
                GameController.Instance.ui.shopUI.UnlockInstagram(skinData);
 
-               // Slot 2 of tier 0 is kept for the Instagram skin and is overwritten, not appended.
-               GameController.Instance.Data.unlockedSkins[0].ids[2] = skinData.id;
+               // Slot 2 of tier 0 is kept for the Instagram skin and is overwritten, not appended; a
+               // shorter list (a new player's holds one id) gets the id appended.
+               var ids = GameController.Instance.Data.unlockedSkins[0].ids;
+               if (ids.Count > 2) ids[2] = skinData.id; else ids.Add(skinData.id);
                GameController.Instance.dataManager.SavePlayerData();
 
                // The flag is set only after the roll ends and after the save, so it is not part of

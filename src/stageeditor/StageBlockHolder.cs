@@ -69,6 +69,7 @@ namespace stageeditor
         {
             if (File.Exists("savedata.data") == false)
             {
+                Setup(stageInfos[0]);
                 return;
             }
 
