@@ -62,6 +62,7 @@ public class ChallengeTests : GameTest
         Assert.True(Tile(1).activeIcon.gameObject.activeSelf);
         Assert.True(Tile(2).lockedIcon.gameObject.activeSelf);
         Assert.False(Tile(0).lockedIcon.gameObject.activeSelf || Tile(1).lockedIcon.gameObject.activeSelf);
+        Assert.Equal("x" + G.challengeData.items[1].startLevel, G.ui.challengeUI.snakeDisplayer.levelText.text);
 
         Do("click challengeItemHolder/ChallengeItem(Clone)#2", "click challengeItemHolder/ChallengeItem(Clone)#0", "wait 1");
         Assert.Equal(GameState.Home, G.currentState);
@@ -78,5 +79,10 @@ public class ChallengeTests : GameTest
         Assert.True(G.ui.resultUI.restartButton.gameObject.activeSelf);
         Assert.False(G.ui.resultUI.successText.gameObject.activeSelf);
         Assert.Equal(1, (int)Saved().challengeCleared);
+
+        // Retry plays the same challenge again.
+        Do("wait 0.5", "click resultUI/restartButton", "wait 1");
+        Assert.Equal(GameState.Ready, G.currentState);
+        Assert.EndsWith("x" + G.challengeData.items[1].goalLevel, G.ui.playUI.goal.text);
     }
 }

@@ -7,7 +7,8 @@ public class ItemTests : GameTest
     // From the home screen into a running round, with the given coins.
     void Play(int coins)
     {
-        Launch();
+        Start("Main");
+        Assert.True(RunUntil(() => G != null && G.currentState == GameState.Home && !G.ui.IsBlocked, 2f));
         G.Data.coins = coins;
         Do("click homeUI/playButton");
         Assert.True(RunUntil(() => G.currentState == GameState.Playing, 5f));
@@ -26,6 +27,14 @@ public class ItemTests : GameTest
         item.itemType = type;
         item.transform.position = G.bar.transform.position + new Vector3(0f, 2f, 0f);
         return RunUntil(() => item == null, 3f);
+    }
+
+    static Block Place(GameObject prefab, float height, int life)
+    {
+        Block block = Object.Instantiate(prefab).GetComponent<Block>();
+        block.transform.position = G.bar.transform.position + new Vector3(0f, height, 0f);
+        block.Life = life;
+        return block;
     }
 
     [Fact]
@@ -52,27 +61,28 @@ public class ItemTests : GameTest
         first.Status = Snake.SnakeStatus.Freeze;
 
         Assert.True(Collect(Item.ItemType.Bar));
-        Do("wait 0.5");
+        Do("wait 19.5");
         Assert.Equal(G.balanceData.barWideSize, G.bar.Size);
-        Do("wait 20");
+        Do("wait 1");
         Assert.Equal(G.balanceData.barSize, G.bar.Size);
 
         Assert.True(Collect(Item.ItemType.Fever));
+        Do("wait 14.8");
         Assert.True(first.FeverMode);
-        Do("wait 15.1");
+        Do("wait 0.3");
         Assert.False(first.FeverMode);
 
-        // Bullets from the bar break an octa block above it, which drops an item.
-        Block block = Object.Instantiate(G.blockHolder.octaBlockPrefab).GetComponent<Block>();
-        block.transform.position = G.bar.transform.position + new Vector3(0f, 4f, 0f);
-        block.Life = 3;
+        // Bullets break an octa block above the bar (a strong block above it takes the rest);
+        // the item it drops falls back onto the bar.
+        Block octa = Place(G.blockHolder.octaBlockPrefab, 2.5f, 3);
+        Place(G.blockHolder.squareBlockPrefab, 4f, 1000);
         Assert.True(Collect(Item.ItemType.Shoot));
         Assert.True(G.bar.ShootMode);
-        Assert.True(RunUntil(() => Object.FindObjectOfType<Bullet>() != null, 0.2f));
-        Assert.True(RunUntil(() => !block.gameObject.activeSelf, 1f));
-        Assert.NotNull(Object.FindObjectOfType<Item>());
-
-        Assert.True(Collect(Item.ItemType.Snake));
+        Assert.True(RunUntil(() => !octa.gameObject.activeSelf, 1f));
+        Item dropped = Object.FindObjectOfType<Item>();
+        dropped.itemType = Item.ItemType.Snake;
+        Assert.True(RunUntil(() => dropped == null, 3f));
+        Assert.False(G.bar.ShootMode);
         Assert.Equal(2, G.snakes.Count);
         Snake second = G.snakes[1];
         Assert.Equal(Snake.SnakeStatus.Active, second.Status);
@@ -90,16 +100,25 @@ public class ItemTests : GameTest
     public void RewardedVideoPaysWhenCoinsFallShortAndNoVideoMeansNoMenu()
     {
         Play(10);
+        G.PrimarySnake.Status = Snake.SnakeStatus.Freeze;
         Release();
         Assert.True(G.ui.quickItemUI.Visible);
 
         Do("click quickItemUI/feverModeButton", "wait 1");
         Assert.False(G.PrimarySnake.FeverMode);
-        Do("wait 5", "wait 0.2");
+        Do("wait 5.2");
         Assert.True(G.PrimarySnake.FeverMode);
         Assert.False(G.ui.quickItemUI.Visible);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(10, G.Coin);
+
+        // A touch on the play area closes the menu.
+        Do("wait 0.5");
+        Release();
+        Assert.True(G.ui.quickItemUI.Visible);
+        Do("click playUI/touchListener", "wait 0.1");
+        Assert.False(G.ui.quickItemUI.Visible);
+        Assert.Equal(1f, Time.timeScale);
 
         HeyzapAds.Available = false;
         Do("wait 0.5");

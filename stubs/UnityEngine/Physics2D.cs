@@ -97,18 +97,32 @@ namespace UnityEngine
 
         internal static void Simulate(float dt)
         {
+            // One scan of the live objects for colliders and bodies.
             List<Collider2D> bodyColliders = new List<Collider2D>(), staticColliders = new List<Collider2D>();
-            foreach (Object o in World.Find(typeof(Collider2D)))
+            List<Rigidbody2D> bodies = new List<Rigidbody2D>();
+            foreach (GameObject go in World.objects)
             {
-                Collider2D c = (Collider2D)o;
-                if (c.enabled)
+                foreach (Component o in go.components)
                 {
-                    (c.attachedRigidbody != null ? bodyColliders : staticColliders).Add(c);
+                    if (!(o is Collider2D || o is Rigidbody2D) || go.destroyed || go.isTemplate || !go.activeInHierarchy)
+                    {
+                        continue;
+                    }
+                    if (o is Collider2D c)
+                    {
+                        if (c.enabled)
+                        {
+                            (c.attachedRigidbody != null ? bodyColliders : staticColliders).Add(c);
+                        }
+                    }
+                    else
+                    {
+                        bodies.Add((Rigidbody2D)o);
+                    }
                 }
             }
-            foreach (Object o in World.Find(typeof(Rigidbody2D)))
+            foreach (Rigidbody2D body in bodies)
             {
-                Rigidbody2D body = (Rigidbody2D)o;
                 RigidbodyConstraints2D frozen = body.constraints;
                 Vector2 v = body.velocity + gravity * body.gravityScale * dt;
                 v = new Vector2((frozen & RigidbodyConstraints2D.FreezePositionX) != 0 ? 0f : v.x, (frozen & RigidbodyConstraints2D.FreezePositionY) != 0 ? 0f : v.y);
