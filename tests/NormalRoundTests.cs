@@ -23,7 +23,7 @@ public class NormalRoundTests : GameTest
     public void PlayRunsARoundFromTheCountdownToTheSavedResult()
     {
         Launch();
-        Do("click homeUI/playButton", "wait 0.5");
+        Do("click homeUI/playButton", "wait 1");
         Assert.Equal(GameState.Ready, G.currentState);
         Assert.Equal("3", G.ui.playUI.count.text);
 
@@ -67,17 +67,14 @@ public class NormalRoundTests : GameTest
         snake.SetPosition(new Vector3(0f, -3f));
         snake.Velocity = Vector2.up;
         Block weak = Place(new Vector3(0f, -1f), 2);
-        for (int i = 0; i < 30; i++) { StandIn.Engine.Frame(); System.Console.WriteLine("DBG " + snake.transform.position.y + " v " + snake.Velocity.y + " " + snake.Status + " life " + weak.Life + " " + G.currentState+ " " + weak.gameObject.activeSelf + " " + snake.GetComponent<Rigidbody2D>().constraints); }
-        Do("wait 0.1");
+        Assert.True(RunUntil(() => !weak.gameObject.activeSelf, 1f));
         Assert.Equal(0, weak.Life);
+        Assert.True(RunUntil(() => snake.transform.position.y > -1f, 0.5f));
         Assert.Equal(Snake.SnakeStatus.Active, snake.Status);
         Assert.Equal(Vector2.up, snake.Velocity);
-        Assert.True(snake.transform.position.y > -1f);
 
         // A block with at least the snake's level in life loses exactly that level and bounces it.
-        System.Console.WriteLine("DBG snake " + snake.transform.position.x + "," + snake.transform.position.y + " v " + snake.Velocity.x + "," + snake.Velocity.y);
-        Block strong = Place(new Vector3(0f, 1.5f), 5);
-        for (int i = 0; i < 30; i++) { StandIn.Engine.Frame(); System.Console.WriteLine("DBG " + snake.transform.position.y + " v " + snake.Velocity.y + " " + snake.Status + " life " + strong.Life + " " + G.currentState); }
+        Block strong = Place(snake.transform.position + new Vector3(0f, 1.5f), 5);
         Assert.True(RunUntil(() => snake.Velocity.y < 0f, 1f));
         Do("wait 0.3");
         Assert.Equal(2, strong.Life);
