@@ -99,18 +99,4 @@ public class NormalRoundTests : GameTest
         Assert.Equal(-limit, G.bar.X, 2);
         Do($"up {x - 5 * unit} {y}");
     }
-
-    [Theory, InlineData(1), InlineData(2), InlineData(3), InlineData(4)]
-    public void Probe(int n)
-    {
-        Play();
-        int frames = 0;
-        while (G.currentState != GameState.Result && frames++ < 12000)
-        {
-            StandIn.Engine.Frame();
-            Snake s = G.PrimarySnake;
-            if (s != null && G.currentState == GameState.Playing) G.bar.X = Mathf.Clamp(s.transform.position.x + (n - 2) * 0.3f, -4.6f, 4.6f);
-        }
-        System.Console.WriteLine("PROBE " + n + " frames " + frames + " score " + G.Score + " level " + G.lastLevel + " coins " + G.Coin + " exc " + StandIn.Engine.Exceptions.Count + " " + G.currentState);
-    }
 }

@@ -105,7 +105,7 @@ namespace UnityEngine
         public static string identifier { get; internal set; } = "com.example.snakebricks";
         public static string version { get; internal set; } = "1.0";
         public static string persistentDataPath { get; internal set; }
-            = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "com.example.snakebricks");
+            = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "com.example.snakebricks");
 
         public static RuntimePlatform platform
         {
