@@ -185,7 +185,9 @@ public static class Scenes
             }
             else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
             {
-                Component same = typeof(Transform).IsAssignableFrom(t) ? null : c.GetComponent(t);
+                // A button, body or group on the object itself serves its own fields; images and
+                // texts are children of their own.
+                Component same = typeof(Transform).IsAssignableFrom(t) || typeof(Graphic).IsAssignableFrom(t) ? null : c.GetComponent(t);
                 f.SetValue(c, same ?? Add(Child(c, f.Name), t));
             }
             else if (t == typeof(Sprite))
@@ -305,13 +307,6 @@ public static class Scenes
             b.soundButton = UIButton(b, "soundButton", typeof(SoundButton));
             b.hapticButton = UIButton(b, "hapticButton", typeof(HapticButton));
         });
-        // The notice is an icon of its own above the button, not the button's image.
-        Hook<ShopButton>(s => s.noticeIcon = Child(s, "noticeIcon").AddComponent<Image>());
-        Hook<FreeGiftButton>(f =>
-        {
-            f.OnGift = Child(f, "OnGift").AddComponent<Image>();
-            f.OffGift = Child(f, "OffGift").AddComponent<Image>();
-        });
         Hook<UIButton>(b =>
         {
             if (b.GetComponent<Image>() == null)
@@ -339,19 +334,6 @@ public static class Scenes
         Hook<ShopCategoryHolder>(h => h.ShopCategoryPrefab = Prefab("ShopCategory", "Untagged", typeof(ShopCategory)));
         Hook<ShopCategory>(c => c.skinItemPrefab = Prefab("SkinItem", "Untagged", typeof(SkinItem)));
         Hook<ChallengeItemHolder>(h => h.challengeItemPrefab = Prefab("ChallengeItem", "Untagged", typeof(ChallengeItem)));
-        // Icons that are switched on and off are images of their own, not the button's.
-        Hook<ChallengeButton>(b =>
-        {
-            b.bar = Child(b, "bar").AddComponent<Image>();
-            b.black = Child(b, "black").AddComponent<Image>();
-            b.lockIcon = Child(b, "lockIcon").AddComponent<Image>();
-        });
-        Hook<ChallengeItem>(i =>
-        {
-            i.lockedIcon = Child(i, "lockedIcon").AddComponent<Image>();
-            i.clearedIcon = Child(i, "clearedIcon").AddComponent<Image>();
-            i.activeIcon = Child(i, "activeIcon").AddComponent<Image>();
-        });
         Hook<PauseUI>(p => Child(p, "tapText").AddComponent<CanvasGroup>().gameObject.AddComponent<CanvasGroupBlinker>());
         Hook<SkinPopupUI>(p => Child(p, "shine").AddComponent<TransformRotater>().axis = TransformAxis.Z);
         Hook<StageEditor>(e => e.stageBlockHolder = (StageBlockHolder)Add(new GameObject("StageBlockHolder"), typeof(StageBlockHolder)));
