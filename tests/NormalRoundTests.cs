@@ -82,6 +82,23 @@ public class NormalRoundTests : GameTest
     }
 
     [Fact]
+    public void ASnakeThatResumesIntoAWallAfterBreakingABlockStaysInTheField()
+    {
+        Play();
+        G.SnakeLevel = 3;
+        Snake snake = G.PrimarySnake;
+
+        // It touches the top wall and a weaker block in one step; the break gives back its upward velocity.
+        snake.SetPosition(new Vector3(-4.9f, 9.3f));
+        snake.Velocity = Vector2.up;
+        Block weak = Place(new Vector3(-4f, 9.3f), 1);
+        Do("wait 0.5");
+        Assert.False(weak.gameObject.activeSelf);
+        Assert.InRange(snake.transform.position.x, -5.4f, 5.4f);
+        Assert.InRange(snake.transform.position.y, -10f, 9.6f);
+    }
+
+    [Fact]
     public void DraggingMovesTheBarOneAndAHalfTimesThePointerWithinTheWalls()
     {
         Launch();

@@ -1,7 +1,8 @@
 // Stand-in for Unity's 2D physics (Unity is not available here): bodies move by velocity and
 // gravity each fixed step; a body's colliders are tested against colliders without a body; the
-// first overlap sends OnTriggerEnter2D or OnCollisionEnter2D to both sides, and a collision pushes
-// the body out and reflects its velocity (bounciness 1, no friction).
+// first overlap sends OnTriggerEnter2D or OnCollisionEnter2D to both sides, and a collision, on its
+// first step and while the two still overlap, pushes the body out and reflects its velocity
+// (bounciness 1, no friction).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -31,11 +32,6 @@ namespace UnityEngine
                 return (Vector2)transform.position + new Vector2(offset.x * scale.x, offset.y * scale.y);
             }
         }
-
-        public bool OverlapPoint(Vector2 point)
-        {
-            return Physics2D.Overlap(this, point, 0f, out _, out _);
-        }
     }
 
     public class BoxCollider2D : Collider2D
@@ -57,7 +53,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
         public Rigidbody2D rigidbody;
         public ContactPoint2D[] contacts;
 
@@ -147,12 +142,18 @@ namespace UnityEngine
                     }
                     Overlap(b, a.Center, Radius(a), out Vector2 normal, out Vector2 contact);
                     now.Add((a, b));
+                    Rigidbody2D body = a.attachedRigidbody;
+                    bool solid = !a.isTrigger && !b.isTrigger;
                     if (touching.Contains((a, b)))
                     {
+                        // Still inside a solid: keep pushing it out, with no second enter message.
+                        if (solid)
+                        {
+                            PushOut(a, b, body, normal);
+                        }
                         continue;
                     }
-                    Rigidbody2D body = a.attachedRigidbody;
-                    if (a.isTrigger || b.isTrigger)
+                    if (!solid)
                     {
                         SendAll(a.gameObject, "OnTriggerEnter2D", b);
                         SendAll(b.gameObject, "OnTriggerEnter2D", a);
@@ -160,8 +161,8 @@ namespace UnityEngine
                     }
                     PushOut(a, b, body, normal);
                     ContactPoint2D[] contacts = { new ContactPoint2D { point = contact, normal = normal } };
-                    SendAll(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a, contacts = contacts });
-                    SendAll(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b, rigidbody = body, contacts = contacts });
+                    SendAll(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, contacts = contacts });
+                    SendAll(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, rigidbody = body, contacts = contacts });
                 }
             }
             touching.Clear();
