@@ -45,9 +45,8 @@ public class ChallengeUI : UIComponent
         // Shows progress as cleared/total, e.g. "3/10".
         stageText.text = GameController.Instance.Data.challengeCleared + "/" + GameController.Instance.challengeData.items.Length;
 
-        // Indexes with challengeCleared, so once every challenge is cleared this index equals the
-        // length and is out of range.
-        snakeDisplayer.Setup(GameController.Instance.challengeData.items[GameController.Instance.Data.challengeCleared].startLevel, GameController.Instance.CurrentSkinData);
+        // Once every challenge is cleared, the last one's start level is shown.
+        snakeDisplayer.Setup(GameController.Instance.challengeData.items[Mathf.Min(GameController.Instance.Data.challengeCleared, GameController.Instance.challengeData.items.Length - 1)].startLevel, GameController.Instance.CurrentSkinData);
     }
 
     public override void Hide()

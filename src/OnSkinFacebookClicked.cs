@@ -19,9 +19,9 @@ public class OnSkinFacebookClicked : MonoBehaviour {
                GameController.Instance.ui.shopUI.UnlockFacebook(skinData);
 
                // Slot 1 of tier 0 is kept for the Facebook skin and is overwritten, not appended; a
-               // shorter list (a new player's holds one id) gets the id appended.
+               // shorter list (a new player's, perhaps with the Instagram skin) gets it inserted there.
                var ids = GameController.Instance.Data.unlockedSkins[0].ids;
-               if (ids.Count > 1) ids[1] = skinData.id; else ids.Add(skinData.id);
+               if (ids.Count > 2) ids[1] = skinData.id; else ids.Insert(1, skinData.id);
                GameController.Instance.dataManager.SavePlayerData();
 
                // The flag is set only after the roll ends and after the save, so it is not part of

@@ -84,5 +84,10 @@ public class ChallengeTests : GameTest
         Do("wait 0.5", "click resultUI/restartButton", "wait 1");
         Assert.Equal(GameState.Ready, G.currentState);
         Assert.EndsWith("x" + G.challengeData.items[1].goalLevel, G.ui.playUI.goal.text);
+
+        // With every challenge cleared the list still opens, on the last one's start level.
+        LaunchUnlocked(20);
+        Assert.Equal("20/20", G.ui.challengeUI.stageText.text);
+        Assert.Equal("x" + G.challengeData.items[19].startLevel, G.ui.challengeUI.snakeDisplayer.levelText.text);
     }
 }

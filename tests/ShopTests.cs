@@ -40,16 +40,17 @@ public class ShopTests : GameTest
     public void FacebookSkinOnceThenPickSwipeAndAdsFollowTheRules()
     {
         Launch();
-        Do("click homeUI/buttonHolder/shopButton", "wait 1", "click shopUI/facebookButton", "wait 4", "click skinPopupUI/closeButton", "wait 1");
+        Do("click homeUI/buttonHolder/shopButton", "wait 1", "click shopUI/instagramButton", "wait 4", "click skinPopupUI/closeButton", "wait 1");
+        Do("click shopUI/facebookButton", "wait 4", "click skinPopupUI/closeButton", "wait 1");
 
-        // A new player's first tier holds one skin: the Facebook skin joins it in slot 1, saved.
+        // A new player taking Instagram first keeps it: Facebook's skin goes in slot 1, Instagram's in 2, saved.
         string facebook = Tier1Items[1].skinData.id;
-        Assert.Equal(new[] { "Snake1", facebook }, Saved().unlockedSkins[0].ids);
+        Assert.Equal(new[] { "Snake1", facebook, Tier1Items[2].skinData.id }, Saved().unlockedSkins[0].ids);
         Assert.True(G.Data.facebookRewarded);
 
         Do("click shopUI/facebookButton", "wait 2");
         Assert.Equal(0f, G.ui.skinPopupUI.Alpha);
-        Assert.Equal(2, G.Data.unlockedSkins[0].Count);
+        Assert.Equal(3, G.Data.unlockedSkins[0].Count);
 
         // Picking the owned skin moves the selection mark to it.
         Do("click SkinItem(Clone)/button#1");

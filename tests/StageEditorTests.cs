@@ -93,6 +93,7 @@ public class StageEditorTests : GameTest
         Choose(Holder.itemChooser.coin);
         ClickAt(Screen.width * 0.5f, Screen.height * 0.3f);
         ClickAt(Screen.width * 0.005f, Screen.height * 0.8f);
+        ClickAt(Screen.width * 0.5f, Screen.height * 0.375f);
         Do("wait 0.1");
         Assert.Empty(Object.FindObjectsOfType<StageEditorItem>());
         ClickCell(6, 7);

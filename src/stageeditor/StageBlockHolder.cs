@@ -282,7 +282,7 @@ namespace stageeditor
                 {
                     return false;
                 }
-                if (py > 0.625f)
+                if (py >= 0.625f)
                 {
                     return false;
                 }
