@@ -69,6 +69,10 @@ public static class Commands
             case "gui":
                 GUILayout.Click(arg);
                 Engine.Frame();
+                if (GUILayout.Drop(arg))
+                {
+                    Console.WriteLine("Gui '" + arg + "' ignored.");
+                }
                 break;
             case "show":
                 Show();
@@ -115,8 +119,8 @@ public static class Commands
         return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
 
-    // A UI click: pointer down and up on the object, then its Button, unless the UI is blocked
-    // or a CanvasGroup above it takes no clicks.
+    // A UI click: pointer down and up on the object, then its Button, unless the loading screen
+    // covers it, the UI is blocked, or a CanvasGroup or a zero scale above it takes no clicks.
     public static bool Click(string path)
     {
         GameObject go = Find(path);
@@ -141,14 +145,14 @@ public static class Commands
     static bool Clickable(Transform t)
     {
         UIBase ui = t.GetComponentInParent<UIBase>();
-        if (ui != null && ui.IsBlocked)
+        if (ui != null && ui.IsBlocked || UnityEngine.Object.FindObjectOfType<LoaderBase>() != null)
         {
             return false;
         }
         for (; t != null; t = t.parent)
         {
             CanvasGroup group = t.GetComponent<CanvasGroup>();
-            if (group != null && (!group.blocksRaycasts || !group.interactable))
+            if (group != null && (!group.blocksRaycasts || !group.interactable) || t.localScale.x == 0f)
             {
                 return false;
             }

@@ -255,8 +255,9 @@ public static class Scenes
         Hook<PurchaseManager>(p =>
         {
             p.productDatas = (ProductData[])Assets[typeof(ProductData[])];
-            // No validation service here: the setting points at this machine.
+            // No validation service here: the setting points at this machine, and the check stays on.
             p.verifyUrliOS = p.verifyUrlAndroid = "http://127.0.0.1:8765/verify";
+            p.remoteValidationIOS = p.remoteValidationAndroid = true;
         });
         Hook<QualityManager>(q => q.qualityDatas = (QualityDataBase[])Assets[typeof(QualityDataBase[])]);
         Hook<SoundManager>(s => s.clips = Array.ConvertAll(Clips, n => AudioClip.Create(n, 1, 1, 44100, false)));
@@ -320,6 +321,16 @@ public static class Scenes
             QuickButton(q, "shootModeButton", QuickItemType.RewardedVideo, Item.ItemType.Shoot);
             QuickButton(q, "feverModeButton", QuickItemType.RewardedVideo, Item.ItemType.Fever);
             QuickButton(q, "snakeItemButton", QuickItemType.RewardedVideo, Item.ItemType.Snake);
+        });
+        Hook<ResultUI>(r =>
+        {
+            string[] labels = { "newRecord", "NEW RECORD", "successText", "SUCCESS", "failedText", "FAILED", "nextText", "NEXT", "retryText", "RETRY" };
+            for (int i = 0; i < labels.Length; i += 2)
+            {
+                TextMeshProUGUI text = Child(r, labels[i]).AddComponent<TextMeshProUGUI>();
+                text.text = labels[i + 1];
+                typeof(ResultUI).GetField(labels[i]).SetValue(r, text);
+            }
         });
         Hook<CoinReceiverUI>(r => r.coins = Many<CoinReceiverCoin>(r, "coin", 5, typeof(Image)));
         Hook<DailyRewardUI>(d => d.rewardItems = Many<RewardItem>(d, "rewardItem", 5));

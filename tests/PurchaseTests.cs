@@ -37,6 +37,7 @@ public class PurchaseTests : GameTest
         Assert.False(G.Data.noads);
         Assert.True(HZBannerAd.IsShowing);
 
+        G.purchaseManager.remoteValidationAndroid = false;
         StandInStore.Pays = true;
         Do("click homeUI/noadsButton", "wait 1");
 
@@ -58,8 +59,7 @@ public class PurchaseTests : GameTest
         LaunchAndListen();
         Assert.Equal(2, PickUpCoin());
 
-        // Remote validation on: this machine gives no answer, so a paid purchase fails.
-        G.purchaseManager.remoteValidationAndroid = true;
+        // Remote validation on, as the scene holds it: this machine gives no answer, so a paid purchase fails.
         StandInStore.Pays = true;
         Do("click homeUI/noadsButton", "wait 0.5");
         Assert.True(RunUntil(() => failed > 0, 30f));

@@ -40,6 +40,12 @@ namespace UnityEngine
             pressed.Add(label);
         }
 
+        // Not Unity API: drops a press that the latest pass did not draw; true when one was left.
+        public static bool Drop(string label)
+        {
+            return pressed.Remove(label);
+        }
+
         // Not Unity API: the core calls this once a frame before the OnGUI messages; a fresh list
         // leaves the previous pass's list whole for anyone still holding it.
         internal static void BeginPass()
