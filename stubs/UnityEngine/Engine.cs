@@ -53,9 +53,7 @@ namespace StandIn
             Time.scale = 1f;
             Time.fixedDeltaTime = 0.02f;
             Input.mousePosition = Vector3.zero;
-            Array.Clear(Input.buttons, 0, 3);
             ClearFrameInput();
-            Input.keysHeld.Clear();
             Screen.width = 1080;
             Screen.height = 1920;
             foreach (Assembly assembly in GameAssemblies)
@@ -138,7 +136,6 @@ namespace StandIn
             inputs.Enqueue(() =>
             {
                 Input.mousePosition = new Vector3(x, y, 0f);
-                Input.buttons[button] = true;
                 Input.buttonsDown[button] = true;
                 if (button == 0)
                 {
@@ -157,7 +154,6 @@ namespace StandIn
             inputs.Enqueue(() =>
             {
                 Input.mousePosition = new Vector3(x, y, 0f);
-                Input.buttons[button] = false;
                 Input.buttonsUp[button] = true;
                 if (button == 0 && pressedCollider != null && pressedCollider == ColliderUnderPointer())
                 {
@@ -171,16 +167,7 @@ namespace StandIn
 
         public static void Key(KeyCode key)
         {
-            inputs.Enqueue(() =>
-            {
-                Input.keysDown.Add(key);
-                Input.keysHeld.Add(key);
-            });
-            inputs.Enqueue(() =>
-            {
-                Input.keysHeld.Remove(key);
-                Input.keysUp.Add(key);
-            });
+            inputs.Enqueue(() => Input.keysDown.Add(key));
         }
 
         static Collider2D ColliderUnderPointer()
@@ -194,7 +181,6 @@ namespace StandIn
             Array.Clear(Input.buttonsDown, 0, 3);
             Array.Clear(Input.buttonsUp, 0, 3);
             Input.keysDown.Clear();
-            Input.keysUp.Clear();
         }
 
         public static void Focus(bool focus)

@@ -164,18 +164,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in World.objects)
-            {
-                if (go.name == name && !go.isTemplate && go.activeInHierarchy && !go.destroyed)
-                {
-                    return go;
-                }
-            }
-            return null;
-        }
     }
 
     public class Component : Object
@@ -249,11 +237,6 @@ namespace UnityEngine
             get { return enabledFlag; }
             set { World.SetEnabled(this, value); }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledFlag && owner.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -303,16 +286,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             World.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return World.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

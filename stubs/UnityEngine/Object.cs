@@ -72,11 +72,6 @@ namespace UnityEngine
             World.Destroy(obj, false);
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            World.Destroy(obj, false);
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             World.Destroy(obj, true);

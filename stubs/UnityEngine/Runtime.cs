@@ -24,11 +24,6 @@ namespace UnityEngine
             get { return inFixedStep ? fixedDeltaTime : frameDelta; }
         }
 
-        public static float realtimeSinceStartup
-        {
-            get { return unscaledTime; }
-        }
-
         public static float timeScale
         {
             get { return scale; }
@@ -38,19 +33,11 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static readonly bool[] buttons = new bool[3];
         internal static readonly bool[] buttonsDown = new bool[3];
         internal static readonly bool[] buttonsUp = new bool[3];
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        internal static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-        internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; internal set; }
-
-        public static bool GetMouseButton(int button)
-        {
-            return buttons[button];
-        }
 
         public static bool GetMouseButtonDown(int button)
         {
@@ -65,16 +52,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key)
         {
             return keysDown.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
-        {
-            return keysHeld.Contains(key);
-        }
-
-        public static bool GetKeyUp(KeyCode key)
-        {
-            return keysUp.Contains(key);
         }
     }
 
@@ -208,23 +185,13 @@ namespace UnityEngine
     {
     }
 
-    public abstract class CustomYieldInstruction
-    {
-        public abstract bool keepWaiting { get; }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
+    public class WaitForSecondsRealtime : YieldInstruction
     {
         internal readonly float waitTime;
 
         public WaitForSecondsRealtime(float time)
         {
             waitTime = time;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return false; }
         }
     }
 
@@ -237,10 +204,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public Color backgroundColor = Color.black;
 
         public static Camera main
         {

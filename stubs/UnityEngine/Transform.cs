@@ -126,11 +126,6 @@ namespace UnityEngine
             get { return children.Count; }
         }
 
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public Transform Find(string childName)
         {
             Transform t = this;
@@ -148,11 +143,6 @@ namespace UnityEngine
                 parentTransform.children.Remove(this);
                 parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
             }
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
         }
 
         public IEnumerator GetEnumerator()

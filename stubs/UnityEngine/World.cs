@@ -384,10 +384,6 @@ namespace UnityEngine
                 {
                     ready = other.done;
                 }
-                else if (w is CustomYieldInstruction custom)
-                {
-                    ready = !custom.keepWaiting;
-                }
                 else
                 {
                     ready = c.frame < frame;
@@ -420,11 +416,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Exists(i => i.owner == (object)owner && i.method == method);
         }
 
         internal static void RunInvokes()

@@ -3,18 +3,9 @@ namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-
         public float volume { get; set; } = 1f;
 
         public float pitch { get; set; } = 1f;
-
-        public bool loop { get; set; }
-
-        public bool isPlaying
-        {
-            get { return false; }
-        }
 
         public void Play()
         {

@@ -31,20 +31,6 @@ namespace UnityEngine
             isPlaying = true;
         }
 
-        // No particles are left to die out, so the stop action follows at once (Callback has no receiver here).
-        public void Stop()
-        {
-            isPlaying = false;
-            if (stopAction == ParticleSystemStopAction.Disable)
-            {
-                gameObject.SetActive(false);
-            }
-            else if (stopAction == ParticleSystemStopAction.Destroy)
-            {
-                Destroy(gameObject);
-            }
-        }
-
         // Modules are structs that write through to their system, as in Unity.
         public struct EmissionModule
         {
