@@ -19,9 +19,8 @@ public class DoStartChallengeMode : MonoBehaviour {
 
     IEnumerator ExecuteCoroutine (int level)
     {
-        // This event is sent before currentMode is set to Challenge, so it reports the previous
-        // mode.
-        GameAnalyticsSDK.GameAnalytics.NewProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, GameController.Instance.currentMode.ToString());
+        // Sent before currentMode is set, so it names the mode being started.
+        GameAnalyticsSDK.GameAnalytics.NewProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, GameMode.Challenge.ToString());
         DelayedCaller.KillEvery ();
 
         //ui

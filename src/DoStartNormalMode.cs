@@ -11,9 +11,9 @@ public class DoStartNormalMode : CoroutineCommand
 
     protected override IEnumerator Execute ()
     {
-        // As in the challenge path, this event is sent before currentMode is set, so it carries
-        // the previous mode.
-        GameAnalyticsSDK.GameAnalytics.NewProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, GameController.Instance.currentMode.ToString());
+        // As in the challenge path, sent before currentMode is set, so it names the mode being
+        // started.
+        GameAnalyticsSDK.GameAnalytics.NewProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, GameMode.Normal.ToString());
         DelayedCaller.KillEvery ();
         
         //ui

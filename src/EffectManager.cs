@@ -47,6 +47,8 @@ public class EffectManager : MonoBehaviour
             var prefab = effects[effectName];
             var instance = Instantiate(prefab);
             instance.transform.position = position;
+            ParticleSystem.MainModule main = instance.GetComponent<ParticleSystem>().main;
+            main.startColor = color;
         }
         catch
         {

@@ -117,6 +117,7 @@ public class OnGameLaunched : MonoBehaviour
                     {
                         if (GameController.Instance.ui.shopUI.AllUnlocked)
                         {
+                            GameController.Instance.ui.DisBlock();
                             return;
                         }
 
@@ -127,13 +128,13 @@ public class OnGameLaunched : MonoBehaviour
                             subListNum = 1;
                         }
 
-                        if (GameController.Instance.ui.shopUI.shopCategoryHolder.GetShopCategory(1).AllUnlocked)
+                        if (subListNum == 1 && GameController.Instance.ui.shopUI.shopCategoryHolder.GetShopCategory(1).AllUnlocked)
                         {
                             subListNum = 2;
                         }
 
                         GameController.Instance.ui.shopUI.shopCategoryHolder.GetShopCategory(subListNum).UnlockSkin(skinData);
-                        GameController.Instance.Data.unlockedSkins[0].Add(skinData.id);
+                        GameController.Instance.Data.unlockedSkins[subListNum].Add(skinData.id);
 
                         GameController.Instance.dataManager.SavePlayerData();
 

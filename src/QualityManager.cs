@@ -50,9 +50,9 @@ public class QualityManager : MonoBehaviour
         return GameQuality.Best;
     }
 
-    public QualityData GetQualityData(GameQuality quality)
+    public QualityDataBase GetQualityData(GameQuality quality)
     {
-        foreach (QualityData qualityData in qualityDatas)
+        foreach (QualityDataBase qualityData in qualityDatas)
         {
             if (quality == qualityData.quality)
             {

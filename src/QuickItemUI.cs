@@ -25,7 +25,7 @@ public class QuickItemUI : UIComponent
             GameController.Instance.timeScale = 1;
             DelayedCaller.DelayedCall(0.05f, () =>
             {
-                Alpha = 0;
+                Hide();
             }, false, true);
         });
     }

@@ -71,9 +71,8 @@ public class Snake : SnakePart
         Positions.Insert(0, Vector3.Lerp(transform.position, Positions[1], 0.33f));
         Positions.Insert(0, transform.position);
 
-        // Three points are inserted but only one is removed, so the list can grow past 5000 by up
-        // to two entries per step.
-        if (Positions.Count > 5000)
+        // The oldest points are dropped so the history stays at 5000.
+        while (Positions.Count > 5000)
 			Positions.RemoveAt(Positions.Count - 1);
 
         if (feverMode)

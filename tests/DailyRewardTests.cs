@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
@@ -19,6 +21,35 @@ public class DailyRewardTests : GameTest
         change(data);
         ObscuredPrefs.SetString("PlayerData", JsonUtility.ToJson(data));
         Do("wait 6");
+    }
+
+    // Launches with four rewards claimed a day apart and waits out day five's skin roll.
+    void LaunchOnDayFive(Action<PlayerData> change)
+    {
+        LaunchOn(d =>
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                d.dailyRewarded[i] = HoursAgo(100 - 25 * i);
+            }
+            change(d);
+        });
+        Do("wait 5");
+    }
+
+    // Skins of tier pages, saved and shown.
+    static void AssertTiers(params int[] counts)
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Equal(counts[i], Saved().unlockedSkins[i].Count);
+            Assert.Equal(counts[i], G.ui.shopUI.shopCategoryHolder.GetShopCategory(i).skinItems.Count(s => !s.Locked));
+        }
+    }
+
+    static List<string> Skins(int first, int count)
+    {
+        return Enumerable.Range(first, count).Select(i => "Snake" + i).ToList();
     }
 
     [Fact]
@@ -66,15 +97,7 @@ public class DailyRewardTests : GameTest
     [Fact]
     public void DayFiveUnlocksASkinAndAFreeGiftIsClaimedOnce()
     {
-        LaunchOn(d =>
-        {
-            for (int i = 0; i < 4; i++)
-            {
-                d.dailyRewarded[i] = HoursAgo(100 - 25 * i);
-            }
-            d.freeGiftTime = HoursAgo(4);
-        });
-        Do("wait 5");
+        LaunchOnDayFive(d => d.freeGiftTime = HoursAgo(4));
 
         Assert.Equal(1f, G.ui.skinPopupUI.Alpha);
         Assert.Equal(0, (int)G.Data.coins);
@@ -92,5 +115,15 @@ public class DailyRewardTests : GameTest
         Assert.Matches(@"^02:5\d:\d\d$", gift.timeText.text);
         Do("click homeUI/buttonHolder/freeGiftButton", "wait 1");
         Assert.Equal(G.balanceData.freeGiftCoin, (int)G.Data.coins);
+    }
+
+    [Fact]
+    public void DayFiveSkinGoesToTheFirstTierPageWithRoom()
+    {
+        LaunchOnDayFive(d => d.unlockedSkins[1].ids = Skins(17, 16));
+        AssertTiers(2, 16, 0);
+
+        LaunchOnDayFive(d => d.unlockedSkins[0].ids = Skins(1, 16));
+        AssertTiers(16, 1, 0);
     }
 }

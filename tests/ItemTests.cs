@@ -120,6 +120,14 @@ public class ItemTests : GameTest
         Assert.False(G.ui.quickItemUI.Visible);
         Assert.Equal(1f, Time.timeScale);
 
+        // So does its close button, and focus lost afterwards pauses the round again.
+        Do("wait 0.5");
+        Release();
+        Do("click quickItemUI/closeButton", "wait 0.1", "focus false");
+        Assert.False(G.ui.quickItemUI.Visible);
+        Assert.True(G.IsPaused);
+        Do("focus true", "click pauseUI/playButton", "wait 0.1");
+
         HeyzapAds.Available = false;
         Do("wait 0.5");
         Release();

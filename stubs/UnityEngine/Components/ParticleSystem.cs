@@ -13,6 +13,7 @@ namespace UnityEngine
     {
         private bool emissionEnabled = true;
         private ParticleSystemStopAction stopAction;
+        private Color startColor = Color.white;
 
         public bool isPlaying { get; private set; }
 
@@ -61,6 +62,12 @@ namespace UnityEngine
             {
                 get { return system.stopAction; }
                 set { system.stopAction = value; }
+            }
+
+            public Color startColor
+            {
+                get { return system.startColor; }
+                set { system.startColor = value; }
             }
         }
     }
