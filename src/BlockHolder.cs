@@ -57,7 +57,7 @@ public class BlockHolder:MonoBehaviour {
       BalanceData balanceData = GameController.Instance.balanceData;
 
 
-      List<string> blocks = new List<string>() {
+      List<string> slots = new List<string>() {
          "None",
          "None",
          "None",
@@ -76,12 +76,12 @@ public class BlockHolder:MonoBehaviour {
       // reroll not above the count, biased low. At most 6 of the 7 slots fill, so the inner search
       // always finds a free slot.
       while(blockCounter < UnityEngine.Random.Range(2, 7)) {
-         var null1 = UnityEngine.Random.Range(0, 7);
-         while (blocks[null1] != "None") {
-            null1 = UnityEngine.Random.Range(0, 7);
+         var slot = UnityEngine.Random.Range(0, 7);
+         while (slots[slot] != "None") {
+            slot = UnityEngine.Random.Range(0, 7);
          }
 
-         blocks[null1] = "SquareBlock";
+         slots[slot] = "SquareBlock";
 
          blockCounter++;
       }
@@ -91,9 +91,9 @@ public class BlockHolder:MonoBehaviour {
          // Safe to loop because at least two squares always exist. Octa and stone may pick the
          // same kind of slot, and stone cannot land on the octa block.
          while (true) {
-            var nullBlock = UnityEngine.Random.Range(0, 7);
-            if (blocks[nullBlock] == "SquareBlock") {
-               blocks[nullBlock] = "OctaBlock";
+            var slot = UnityEngine.Random.Range(0, 7);
+            if (slots[slot] == "SquareBlock") {
+               slots[slot] = "OctaBlock";
                break;
             }
          }
@@ -102,21 +102,21 @@ public class BlockHolder:MonoBehaviour {
       // Test For stoneBlock change
       if (UnityEngine.Random.value < (GameController.Instance.currentMode == GameMode.Normal?GameController.Instance.balanceData.stoneBlockOdds:GameController.Instance.balanceData.stoneBlockChallengeOdds)) {
          while (true) {
-            var nullBlock = UnityEngine.Random.Range(0, 7);
-            if (blocks[nullBlock] == "SquareBlock") {
-               blocks[nullBlock] = "StoneBlock";
+            var slot = UnityEngine.Random.Range(0, 7);
+            if (slots[slot] == "SquareBlock") {
+               slots[slot] = "StoneBlock";
                break;
             }
          }
       }
 
       for (int i = 0; i < 7; i++) {
-         if (blocks[i] != "None")
+         if (slots[i] != "None")
             continue;
 
          // Check Force Upgrade
          if (forceUpgrade && !upgradeAdded) {
-            blocks[i] = "Upgrade";
+            slots[i] = "Upgrade";
             upgradeAdded = true;
 
             continue;
@@ -130,20 +130,20 @@ public class BlockHolder:MonoBehaviour {
                if (upgradeAdded)
                   continue;
 
-               blocks[i] = "Upgrade";
+               slots[i] = "Upgrade";
                upgradeAdded = true;
             } else {
                if (coinAdded)
                   continue;
 
-               blocks[i] = "Coin";
+               slots[i] = "Coin";
                coinAdded = true;
             }
          }
       }
 
       for (int i = 0; i < 7; i++) {
-         if (blocks[i] == "SquareBlock") {
+         if (slots[i] == "SquareBlock") {
             var block = Instantiate(squareBlockPrefab).GetComponent<Block>();
             // Life is a random float between level and level × initial × multiplier^level,
             // converted by MathUtils.ToInt. For example, level 2, initial 1.5, multiplier 1.1
@@ -156,7 +156,7 @@ public class BlockHolder:MonoBehaviour {
             this.blocks.Add(block);
          }
 
-         if (blocks[i] == "OctaBlock") {
+         if (slots[i] == "OctaBlock") {
             var block = Instantiate(octaBlockPrefab).GetComponent<Block>();
             block.Life = MathUtils.ToInt(UnityEngine.Random.Range(level, level * balanceData.initialMaximumBlockLevelMultiplier * Mathf.Pow(balanceData.MaximumBlockLevelMultiplier, level)));
             block.transform.parent = transform;
@@ -164,20 +164,20 @@ public class BlockHolder:MonoBehaviour {
             this.blocks.Add(block);
          }
 
-         if (blocks[i] == "StoneBlock") {
+         if (slots[i] == "StoneBlock") {
             // Stone blocks are not added to blocks, so they never count among the blocks.
             var stoneBlock = Instantiate(stoneBlockPrefab).GetComponent<StoneBlock>();
             stoneBlock.transform.parent = transform;
             stoneBlock.transform.localPosition = new Vector3(i * SPACING, cursor * SPACING, 0);
          }
 
-         if (blocks[i] == "Upgrade") {
+         if (slots[i] == "Upgrade") {
             var upgrade = Instantiate(upgradePrefab).GetComponent<Upgrade>();
             upgrade.transform.parent = transform;
             upgrade.transform.localPosition = new Vector3(i * SPACING, cursor * SPACING, 0);
          }
 
-         if (blocks[i] == "Coin") {
+         if (slots[i] == "Coin") {
             var coin = Instantiate(coinPrefab).GetComponent<Coin>();
             coin.transform.parent = transform;
             coin.transform.localPosition = new Vector3(i * SPACING, cursor * SPACING, 0);

@@ -1,10 +1,7 @@
 using UnityEngine;
 
 public class Coin : MonoBehaviour {
-   /// <summary>
-   /// This message string is what listeners must match, as it is spelled.
-   /// </summary>
-   public const string ON_COIN_HIT_BY_SNAKE = "OnCoindHitBySnake";
+   public const string ON_COIN_HIT_BY_SNAKE = "OnCoinHitBySnake";
 	
 	void OnTriggerEnter2D(Collider2D collision) {
       // Block Hit With Snake

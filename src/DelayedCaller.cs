@@ -5,7 +5,7 @@ using System;
 
 public class DelayedCaller : MonoBehaviour
 {
-    public const string ON_DEALYED_CALLER_KILLEVERY_CALLED = "OnDelayedCallerKilleveryCalled";
+    public const string ON_DELAYED_CALLER_KILLEVERY_CALLED = "OnDelayedCallerKilleveryCalled";
     
     /// <summary>
     /// Registry of live callers. kill() removes entries, so the Kill methods loop over a copy.
@@ -83,7 +83,7 @@ public class DelayedCaller : MonoBehaviour
 	public static void KillEvery()
 	{
 		// Broadcast before any caller is removed.
-		Messenger.Broadcast(ON_DEALYED_CALLER_KILLEVERY_CALLED);
+		Messenger.Broadcast(ON_DELAYED_CALLER_KILLEVERY_CALLED);
 
 		if(callers != null) {
 			List<DelayedCaller> _callers = new List<DelayedCaller>();

@@ -21,53 +21,53 @@ public class GameFontData : ScriptableObject {
     public TMP_FontAsset Russian;
     public TMP_FontAsset Arabic;
 
-    private TMP_FontAsset GetFontAssetByLanguage(GameLanguage languge)
+    private TMP_FontAsset GetFontAssetByLanguage(GameLanguage language)
     {
-        if(languge == GameLanguage.English)
+        if(language == GameLanguage.English)
         {
             return English;
         }
-        else if(languge == GameLanguage.Korean)
+        else if(language == GameLanguage.Korean)
         {
             return Korean;
         }
-        else if(languge == GameLanguage.ChineseSimplified)
+        else if(language == GameLanguage.ChineseSimplified)
         {
             return ChineseSimplified;
         }
-        else if(languge == GameLanguage.ChineseTraditional)
+        else if(language == GameLanguage.ChineseTraditional)
         {
             return ChineseTraditional;
         }
-        else if(languge == GameLanguage.Japanese)
+        else if(language == GameLanguage.Japanese)
         {
             return Japanese;
         }
-        else if(languge == GameLanguage.French)
+        else if(language == GameLanguage.French)
         {
             return French;
         }
-        else if(languge == GameLanguage.German)
+        else if(language == GameLanguage.German)
         {
             return German;
         }
-        else if(languge == GameLanguage.Spanish)
+        else if(language == GameLanguage.Spanish)
         {
             return Spanish;
         }
-        else if(languge == GameLanguage.Portugues)
+        else if(language == GameLanguage.Portugues)
         {
             return Portugues;
         }
-        else if(languge == GameLanguage.Italian)
+        else if(language == GameLanguage.Italian)
         {
             return Italian;
         }
-        else if(languge == GameLanguage.Russian)
+        else if(language == GameLanguage.Russian)
         {
             return Russian;
         }
-        else if(languge == GameLanguage.Arabic)
+        else if(language == GameLanguage.Arabic)
         {
             return Arabic;
         }

@@ -90,7 +90,7 @@ public class HeyzapMediator : AdsMediator
 
         HZIncentivizedAd.SetDisplayListener(incentivizedListener);
 
-        HZInterstitialAd.AdDisplayListener interstitialListner = delegate (string adState, string adTag) {
+        HZInterstitialAd.AdDisplayListener interstitialListener = delegate (string adState, string adTag) {
             Debug.Log("[Heyzap] Interstitial ad state : " + adState);
 
             if (adState.Equals("show"))
@@ -130,7 +130,7 @@ public class HeyzapMediator : AdsMediator
             }
         };
 
-        HZInterstitialAd.SetDisplayListener(interstitialListner);
+        HZInterstitialAd.SetDisplayListener(interstitialListener);
     }
 
     public override bool GetRewardedVideoAvailable()

@@ -4,7 +4,7 @@ public class OnCoinHitBySnake : MonoBehaviour
 {
     private void Awake()
     {
-        Messenger.AddListener<Coin, Snake>("OnCoindHitBySnake", new Callback<Coin, Snake>(Execute));
+        Messenger.AddListener<Coin, Snake>("OnCoinHitBySnake", new Callback<Coin, Snake>(Execute));
     }
 
     private void Execute(Coin coin, Snake snake)

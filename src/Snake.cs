@@ -113,20 +113,19 @@ public class Snake : SnakePart
 
     public void AddSnake()
     {
-        GameObject inst = Instantiate(snakePartPrefab);
-        SnakePart snake = inst.GetComponent<SnakePart>();
+        SnakePart part = Instantiate(snakePartPrefab).GetComponent<SnakePart>();
         
         // Scale pops from 0 to 1.5 and settles back to 1 over about 0.15 seconds; the colour fades
         // in from white.
-        snake.transform.DOScale(0f, 0f);
-        snake.transform.DOScale(1.5f, 0.05f).SetEase(Ease.OutSine);
-        snake.transform.DOScale(1f, 0.05f).SetEase(Ease.InSine).SetDelay(0.1f);
-        snake.spriteRenderer.material.DOColor(Color.white, 0.3f).From().SetEase(Ease.OutSine);
+        part.transform.DOScale(0f, 0f);
+        part.transform.DOScale(1.5f, 0.05f).SetEase(Ease.OutSine);
+        part.transform.DOScale(1f, 0.05f).SetEase(Ease.InSine).SetDelay(0.1f);
+        part.spriteRenderer.material.DOColor(Color.white, 0.3f).From().SetEase(Ease.OutSine);
 
-        Tail.AddPart(snake);
+        Tail.AddPart(part);
 
         if (GameController.Instance.currentState == GameState.Playing)
-            GameController.Instance.effectManager.PlayEffect("Upgrade", snake.transform.position);
+            GameController.Instance.effectManager.PlayEffect("Upgrade", part.transform.position);
     }
 
     public SnakeStatus Status

@@ -42,9 +42,9 @@ public class SnakeDisplayer : MonoBehaviour
             start += 60;
         }
         // Scale shrinks with length but is capped at 0.6, e.g. level 10 gives 1.33, capped to 0.6.
-        float num = 400f / (30f * level);
-        if (num > 0.6f) num = 0.6f;
-        snakeHolder.transform.DOScale(num, 0f);
+        float scale = 400f / (30f * level);
+        if (scale > 0.6f) scale = 0.6f;
+        snakeHolder.transform.DOScale(scale, 0f);
         
     }
 }

@@ -76,22 +76,22 @@ namespace stageeditor
             string file = File.ReadAllText("savedata.data");
 
             // The save ends each stage with '&', so the last split piece is empty and skipped.
-            string[] split = file.Split(new char[] { '&' } );
+            string[] stages = file.Split(new char[] { '&' } );
 
-            for (int i = 0 ; i < split.Length - 1 ; i++)
+            for (int i = 0 ; i < stages.Length - 1 ; i++)
             {
                 // Each stage holds 56 '/'-terminated JSON cells in column-major order, x outer and
                 // y inner.
-                string[] split2 = split[i].Split(new char[] { '/' });
-                int x = 0;
+                string[] cells = stages[i].Split(new char[] { '/' });
+                int cell = 0;
                 for (int ix = 0; ix < 7; ix++)
                 {
                     for (int iy = 0; iy < 8; iy++)
                     {
-                        BlockInfo info = JsonUtility.FromJson<BlockInfo>(split2[x]);
+                        BlockInfo info = JsonUtility.FromJson<BlockInfo>(cells[cell]);
                         stageInfos[i].blocks[ix, iy] = info;
 
-                        x++;
+                        cell++;
                     }
                 }
             }
@@ -125,15 +125,14 @@ namespace stageeditor
             string saveFile = string.Empty;
             foreach (var item in stageInfos)
             {
-                // These loop names are swapped, but the order still matches loading: first index
-                // 0–6, second 0–7.
-                for (int iy = 0 ; iy < 7 ; iy++)
+                // Same order as loading: x outer, y inner.
+                for (int ix = 0 ; ix < 7 ; ix++)
                 {
-                    for (int ix = 0 ; ix < 8 ; ix++)
+                    for (int iy = 0 ; iy < 8 ; iy++)
                     {
                         // The item reference is serialized too; it is replaced when the stage is
                         // set up again.
-                        saveFile += JsonUtility.ToJson(item.blocks[iy, ix]) + "/";
+                        saveFile += JsonUtility.ToJson(item.blocks[ix, iy]) + "/";
                     }
                 }
                 saveFile += "&";
@@ -156,7 +155,7 @@ namespace stageeditor
                     {
                         StageEditorItem item = GetItemByType(stageInfo.blocks[ix, iy].blockType);
                         item.transform.parent = holder.transform;
-                        item.transform.localPosition = new Vector2(SPACING * ix, -1.52f * iy);
+                        item.transform.localPosition = new Vector2(SPACING * ix, -SPACING * iy);
 
                         item.SetNumber(stageInfo.blocks[ix, iy].num);
                         stageInfo.blocks[ix, iy].item = item;
@@ -200,7 +199,7 @@ namespace stageeditor
 
                 StageEditorItem item = GetItemByType(itemChooser.currentChooserItem.blockType);
                 item.transform.parent = holder.transform;
-                item.transform.localPosition = new Vector2(SPACING * x, -1.52f * y);
+                item.transform.localPosition = new Vector2(SPACING * x, -SPACING * y);
 
                 currentStageInfo.blocks[x,y].item = item;
                 // A newly placed block always resets to 5.
@@ -292,7 +291,7 @@ namespace stageeditor
 
         private void SetCursor(int x, int y)
         {
-            cursorObject.transform.localPosition = new Vector2(x * SPACING, -1.52f * y);
+            cursorObject.transform.localPosition = new Vector2(x * SPACING, -SPACING * y);
         }
     }
 }
