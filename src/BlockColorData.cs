@@ -21,7 +21,7 @@ public class BlockColorData : ScriptableObject
 			{
 				int count = colorSet[i].level - colorSet[i-1].level;
 				for (int j = 0; j < count; j++)
-					colorTable.Add(Color.Lerp(colorSet[i-1].color, colorSet[i].color, (float)j / (float)count));
+					colorTable.Add(Color.Lerp(colorSet[i-1].color, colorSet[i].color, (float)j / count));
 			}
 		}
 		

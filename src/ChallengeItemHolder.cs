@@ -44,15 +44,15 @@ public class ChallengeItemHolder : MonoBehaviour
     {
         for (var i = 0; i < items.Count; i++)
         {
-            if (i < (int)GameController.Instance.Data.challengeCleared)
+            if (i < GameController.Instance.Data.challengeCleared)
             {
                 items[i].MakeCleared();
             }
-            if (i == (int)GameController.Instance.Data.challengeCleared)
+            if (i == GameController.Instance.Data.challengeCleared)
             {
                 items[i].MakeActive();
             }
-            if (i > (int)GameController.Instance.Data.challengeCleared)
+            if (i > GameController.Instance.Data.challengeCleared)
             {
                 items[i].MakeLocked();
             }

@@ -65,6 +65,6 @@ public class DoContinueGame : MonoBehaviour
         GameController.Instance.PrimarySnake.Status = Snake.SnakeStatus.Active;
         // This launch velocity is the same in every start path.
         GameController.Instance.PrimarySnake.Velocity = new Vector3 (-1, 6);
-        GameController.Instance.bar.guide.SetActive (false); ;
+        GameController.Instance.bar.guide.SetActive (false);
     }
 }

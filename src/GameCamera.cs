@@ -36,7 +36,7 @@ public class GameCamera : MonoBehaviour
 	{
 		if(CameraComponent == null) return;
 
-		var _ratio = (float)Screen.height / (float)Screen.width;
+		var _ratio = (float)Screen.height / Screen.width;
 		// Keeps 10.8 units across the width on tall screens. For example, 1080x2340 gives 11.7. At
 		// 16:9 it gives 9.6, which is also the floor.
 		var _minOrthoSize = 10.8f * _ratio * 0.5f;
@@ -59,7 +59,7 @@ public class GameCamera : MonoBehaviour
 
 	void ForceRatio()
 	{
-		var _ratio = (float)Screen.height / (float)Screen.width;
+		var _ratio = (float)Screen.height / Screen.width;
 		if(_ratio > 1.8f) {
 			// Letterbox: a ratio of 2.0 gives a distance of about 0.115, so the viewport keeps the
 			// centred 88.5% of the height.

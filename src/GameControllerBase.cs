@@ -99,7 +99,7 @@ public class GameControllerBase : MonoBehaviour
 
         // The system language is applied only until the player has picked one; the setter also
         // broadcasts the language change.
-        if (!(bool)dataManager.Data.hasLanguageChanged)
+        if (!dataManager.Data.hasLanguageChanged)
         {
             Language = GameTextUtils.GetSystemLanguage();    
         }

@@ -43,8 +43,7 @@ public class Item : MonoBehaviour
 
         // The int overload of Random.Range excludes the maximum, so each candidate has an equal
         // chance.
-        ItemType newItemType = itemList[Random.Range(0, itemList.Count)];
-        itemType = newItemType;
+        itemType = itemList[Random.Range(0, itemList.Count)];
 
         if (itemType == ItemType.Bar)
             spriteRenderer.sprite = barSprite;

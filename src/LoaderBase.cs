@@ -84,8 +84,7 @@ public class LoaderBase : MonoBehaviour
 
 	void RequestPermission() 
 	{
-		PermissionCheckAgent _agent = PermissionGranter.Agent;
-		_agent.Request(PermissionType.File);
+		PermissionGranter.Agent.Request(PermissionType.File);
 	}
 	
 	void OnPermissionDenied() 

@@ -62,7 +62,7 @@ public class OnBlockHitBySnake : MonoBehaviour
             float elapsedTime = 0;
             float duration = (snake.Level / snake.Speed) * 0.33f;
             float durationPerHit = duration / (snake.Level - 1);
-            int damage = (int)(snake.Level - 1);
+            int damage = snake.Level - 1;
 
             while (damage > 0)
             {

@@ -9,8 +9,6 @@ public class OnCoinHitBySnake : MonoBehaviour
 
     private void Execute(Coin coin, Snake snake)
     {
-        PlayerData data = GameController.Instance.Data;
-
         coin.gameObject.SetActive(false);
 
         GameController.Instance.soundManager.PlaySound("Coin", 1f, 1f, false);

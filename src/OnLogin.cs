@@ -12,7 +12,7 @@ public class OnLogin : MonoBehaviour
 	{
 		// Only the best score is reported on sign-in, since the current round's score may be
 		// lower.
-		GameController.Instance.socialManager.ReportScore ((int)GameController.Instance.Data.bestScore);
+		GameController.Instance.socialManager.ReportScore (GameController.Instance.Data.bestScore);
 
 		GameController.Instance.ui.infoUI.signinButton.gameObject.SetActive (false);
 		GameController.Instance.ui.infoUI.signoutButton.gameObject.SetActive (true);
